@@ -1,0 +1,9 @@
+namespace NEnsure {
+	public interface IBusinessRule {
+		string RuleKey { get; }
+		/// <summary>
+		/// Formats use {key} for the property name and {value} for its value.
+		/// </summary>
+		string ErrorFormat { get; set; }
+	}
+}

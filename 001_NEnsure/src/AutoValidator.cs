@@ -8,7 +8,7 @@ namespace NEnsure
   /// Represents a validator that that uses annotations on the business object's properties
   /// to determine if validation rules have been broken.
   /// </summary>
-  public class AutoValidator : IValidator
+  public class AutoValidator
   {
     /// <summary>
     /// Combines property annotations with rules registered through Ensure. Results go into the

@@ -7,7 +7,7 @@ namespace NEnsure
   /// <summary>
   /// Represents a validator that allows the business developer to prompt the object's properties to be validated.
   /// </summary>
-  public class ExplicitValidator : IValidator
+  public class ExplicitValidator
   {
     /// <summary>
     /// Checks only properties registered through Ensure; attributes are ignored.

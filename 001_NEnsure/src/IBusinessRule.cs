@@ -5,5 +5,6 @@ namespace NEnsure {
 		/// Formats use {key} for the property name and {value} for its value.
 		/// </summary>
 		string ErrorFormat { get; set; }
+		bool IsBrokenBy(object value);
 	}
 }

@@ -46,7 +46,7 @@ namespace NEnsure
             {
                 if (rule.IsBrokenBy(value))
                 {
-                    var brokenRule = new BrokenRule(_name, value, rule.Error, rule.Key);
+                    var brokenRule = new BrokenRule(_name, value, rule);
                     rules.Add(brokenRule);
                 }
             }

@@ -6,19 +6,19 @@ namespace NEnsure
     /// Wraps a caller-supplied check; the rule is broken whenever the handler returns true for a
     /// value.
     /// </summary>
-    public class UniqueRule : IBusinessRule
+    public class UniqueRule : BaseBusinessRule<string>, IBusinessRule<string>
     {
-        private readonly UniquenessBrokenByHandler _handler;
+        private readonly Predicate<string> _handler;
 
-        public string ErrorFormat
+        public override string RuleKey
         {
             get
             {
-                return "{key} is in use.";
+                return "Unique Rule";
             }
         }
 
-        public UniqueRule(UniquenessBrokenByHandler handler)
+        public UniqueRule(Predicate<string> handler) : base("{key} is in use.")
         {
             // Rejecting null here means IsBrokenBy never needs its own null check.
             if (null == handler)
@@ -29,7 +29,7 @@ namespace NEnsure
             this._handler = handler;
         }
 
-        public bool IsBrokenBy(object value)
+        public bool IsBrokenBy(string value)
         {
             return this._handler.Invoke(value);
             

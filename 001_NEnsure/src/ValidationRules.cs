@@ -9,16 +9,16 @@ namespace NEnsure
   /// <summary>
   /// Represents a rule that will fail if the value does not match the provided .Net regex expression.
   /// </summary>
-  public class RegexRule : IBusinessRule
+  public class RegexRule : BusinessRule, IBusinessRule<string>
   {
     private string _pattern;
 
-    public virtual string Error
+    public override string Error
     {
       get { return "Property {key} with value of {value} does not match pattern: " + _pattern; }
     }
 
-    public virtual string Key
+    public override string Key
     {
       get { return "RegexRule"; }
     }
@@ -190,16 +190,16 @@ namespace NEnsure
     }
   }
 
-  public class MinLengthRule : IBusinessRule
+  public class MinLengthRule : BusinessRule, IBusinessRule
   {
     private int _minLength;
     
-    public string Error
+    public override string Error
     {
       get { return "Property {name} has to be at least " + _minLength + " characters long. You entered: {value}"; }
     }
 
-    public string Key
+    public override string Key
     {
       get { return "MinLengthRule"; }
     }
@@ -237,16 +237,16 @@ namespace NEnsure
     }
   }
 
-  public class MaxLengthRule : IBusinessRule
+  public class MaxLengthRule : BusinessRule, IBusinessRule
   {
     private int _maxLength;
 
-    public string Error
+    public override string Error
     {
       get { return "Property {name} can be no more than " + _maxLength + " characters long. You entered: {value}"; }
     }
 
-    public string Key
+    public override string Key
     {
       get { return "MaxLengthRule"; }
     }
@@ -419,16 +419,16 @@ namespace NEnsure
 
   #region other rules
 
-  public class MinValueRule : IBusinessRule
+  public class MinValueRule : BusinessRule, IBusinessRule
   {
     private readonly object _minValue;
 
-    public string Error
+    public override string Error
     {
       get { return "{value} can't be less than " + _minValue; }
     }
 
-    public string Key
+    public override string Key
     {
       get { return "MinValueRule"; }
     }
@@ -460,16 +460,16 @@ namespace NEnsure
 
   }
 
-  public class MaxValueRule : IBusinessRule
+  public class MaxValueRule : BusinessRule, IBusinessRule
   {
     private readonly object _maxValue;
 
-    public string Error
+    public override string Error
     {
       get { return "{value} can't be greater than " + _maxValue; }
     }
 
-    public string Key
+    public override string Key
     {
       get { return "MaxValueRule"; }
     }
@@ -497,14 +497,14 @@ namespace NEnsure
     }
   }
   
-  public class RequiredRule : IBusinessRule
+  public class RequiredRule : BusinessRule, IBusinessRule<string>
   {
-    public string Error
+    public override string Error
     {
       get { return "{name} is required."; }
     }
 
-    public string Key
+    public override string Key
     {
       get { return "RequiredRule"; }
     }

@@ -22,7 +22,7 @@ namespace NEnsure.Tests
             // called before it.
             Assert.IsFalse(validationObject.IsValid);
             //Verify that there is only one broken rule for this
-            Assert.AreEqual(1, validationObject.BrokenRules.ForRule("MockTrueRule").Count);
+            Assert.AreEqual(1, validationObject.BrokenRules.GetBrokenRulesForRule("MockTrueRule").Length);
         }
 
         [Test]
@@ -33,7 +33,7 @@ namespace NEnsure.Tests
             Assert.IsFalse(validationObject.IsValid);
             // Two broken rules on Custom means both the hand-added MockTrueRule and the declared
             // rule ran for the same property, and neither replaced the other.
-            Assert.AreEqual(2, validationObject.BrokenRules.ForProperty("Custom").Count);
+            Assert.AreEqual(2, validationObject.BrokenRules.GetBrokenRulesForProperty("Custom").Length);
         }
 
         [Test]
@@ -60,7 +60,7 @@ namespace NEnsure.Tests
 
             // Of the inputs above, ContainsDigit, MaxLength, MinLength, Numeric, Regex and SSN are
             // meant to fail, which gives the expected six.
-            IValidator validator = new AutoValidator(validationObject);
+            AutoValidator validator = new AutoValidator(validationObject);
             validator.EnsureAll();
             Assert.AreEqual(6, validationObject.BrokenRules.Count);
         }
@@ -69,11 +69,11 @@ namespace NEnsure.Tests
         public void ShouldValidateRequiredRuleCorrectly()
         {
             AutoInfo validationObject = new AutoInfo();
-            IValidator validator = new AutoValidator(validationObject);
+            AutoValidator validator = new AutoValidator(validationObject);
             validator.EnsureAll();
             // A fresh AutoInfo leaves every property at its default, so only the two properties
             // declared as required should report RequiredRule.
-            Assert.AreEqual(2, validationObject.BrokenRules.ForRule("RequiredRule").Count);
+            Assert.AreEqual(2, validationObject.BrokenRules.GetBrokenRulesForRule("RequiredRule").Length);
         }
 
         [Test]
@@ -85,10 +85,10 @@ namespace NEnsure.Tests
             validationObject.MinValue = 9;
             validationObject.MaxValue = 20;
 
-            IValidator validator = new AutoValidator(validationObject);
+            AutoValidator validator = new AutoValidator(validationObject);
             validator.EnsureAll();
-            Assert.AreEqual(1, validationObject.BrokenRules.ForRule("MinValueRule").Count);
-            Assert.AreEqual(1, validationObject.BrokenRules.ForRule("MaxValueRule").Count);
+            Assert.AreEqual(1, validationObject.BrokenRules.GetBrokenRulesForRule("MinValueRule").Length);
+            Assert.AreEqual(1, validationObject.BrokenRules.GetBrokenRulesForRule("MaxValueRule").Length);
             
         }
     }

@@ -3,15 +3,15 @@ namespace NEnsure.Tests
     /// <summary>
     /// Test rule that is broken whenever the value's text is not exactly 10 characters long.
     /// </summary>
-    public class MockLengthRule : IBusinessRule
+    public class MockLengthRule : BusinessRule, IBusinessRule
     {
         #region IBusinessRule Members
-        public string Error
+        public override string Error
         {
             get { return "Property {name} with value of {value} has to be 10 characters long."; }
         }
 
-        public string Key
+        public override string Key
         {
             get { return "MockLengthRule"; }
         }

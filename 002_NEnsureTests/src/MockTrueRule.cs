@@ -6,16 +6,16 @@ namespace NEnsure.Tests
     /// <summary>
     /// Test rule that is broken unless the value's text contains TRUE; the match is case-sensitive.
     /// </summary>
-    public class MockTrueRule : IBusinessRule
+    public class MockTrueRule : BusinessRule, IBusinessRule
     {
         #region IBusinessRule Members
 
-        public string Error
+        public override string Error
         {
             get { return "{name} does not contain the value TRUE. You entered: {value}."; }
         }
 
-        public string Key
+        public override string Key
         {
             get { return "MockTrueRule"; }
         }

@@ -45,7 +45,7 @@ namespace NEnsure.Tests
             // CompanyId 10 is non-zero and passes; CreatedOn is never set, so its default value
             // breaks the required rule.
             Assert.AreEqual(1, _objectToValidate.BrokenRules.Count);
-            Assert.AreEqual(1, _objectToValidate.BrokenRules.ForProperty("CreatedOn").Count);
+            Assert.AreEqual(1, _objectToValidate.BrokenRules.GetBrokenRulesForProperty("CreatedOn").Length);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace NEnsure.Tests
             Assert.AreEqual(1, _objectToValidate.BrokenRules.Count);
             // The placeholders {name} and {value} in the rule's Error text are replaced with the
             // property name and its value.
-            Assert.AreEqual("CompanyId does not contain the value TRUE. You entered: 10.", _objectToValidate.BrokenRules[0].Error);
+            Assert.AreEqual("CompanyId does not contain the value TRUE. You entered: 10.", _objectToValidate.BrokenRules[0].ErrorMessage);
         }
 
         [Test]
@@ -49,9 +49,9 @@ namespace NEnsure.Tests
             _validator.EnsureAll();
             Assert.IsFalse(_objectToValidate.IsValid);
             Assert.AreEqual(2, _objectToValidate.BrokenRules.Count);
-            Assert.AreEqual("CompanyId does not contain the value TRUE. You entered: 10.", _objectToValidate.BrokenRules[0].Error);
+            Assert.AreEqual("CompanyId does not contain the value TRUE. You entered: 10.", _objectToValidate.BrokenRules[0].ErrorMessage);
             // Broken rules keep the order in which rules were passed to Satisfies.
-            Assert.AreEqual("Property CompanyId with value of 10 has to be 10 characters long.", _objectToValidate.BrokenRules[1].Error);
+            Assert.AreEqual("Property CompanyId with value of 10 has to be 10 characters long.", _objectToValidate.BrokenRules[1].ErrorMessage);
         }
 
         [Test]
@@ -60,8 +60,8 @@ namespace NEnsure.Tests
             _validator.Ensure("CompanyId").Satisfies(new MockTrueRule(), new MockLengthRule());
             _validator.Ensure("FirstName").Satisfies(new MockLengthRule());
             _validator.EnsureAll();
-            BrokenRuleList brokenRulesForCompanyId = _objectToValidate.BrokenRules.ForProperty("CompanyId");
-            Assert.AreEqual(2, brokenRulesForCompanyId.Count);
+            BrokenRule[] brokenRulesForCompanyId = _objectToValidate.BrokenRules.GetBrokenRulesForProperty("CompanyId");
+            Assert.AreEqual(2, brokenRulesForCompanyId.Length);
         }
 
         [Test]
@@ -70,10 +70,24 @@ namespace NEnsure.Tests
             _validator.Ensure("CompanyId").Satisfies(new MockTrueRule(), new MockLengthRule());
             _validator.Ensure("FirstName").Satisfies(new MockLengthRule());
             _validator.EnsureAll();
-            BrokenRuleList forRule = _objectToValidate.BrokenRules.ForRule("MockLengthRule");
-            // ForRule matches on the rule's Key, so the same rule broken on CompanyId and on
-            // FirstName gives two entries.
-            Assert.AreEqual(2, forRule.Count);
+            BrokenRule[] forRule = _objectToValidate.BrokenRules.GetBrokenRulesForRule("MockLengthRule");
+            // GetBrokenRulesForRule matches on the rule's Key, so the same rule broken on CompanyId
+            // and on FirstName gives two entries.
+            Assert.AreEqual(2, forRule.Length);
+        }
+
+        [Test]
+        public void IsValidShouldValidateAgainOnlyWhenStateChanges()
+        {
+            var user = new UserInfo {FirstName = "Ann", Username = ""};
+            Assert.IsFalse(user.IsValid);
+            // Nothing changed, so Validate does not run and the cleared list stays empty.
+            user.BrokenRules.Clear();
+            Assert.IsTrue(user.IsValid);
+            user.FirstName = "Bob";
+            Assert.IsFalse(user.IsValid);
+            user.Username = "ann";
+            Assert.IsTrue(user.IsValid);
         }
     }
 }

@@ -60,6 +60,19 @@ namespace NEnsure.UnitTests {
         }
     
         /// <summary>
+        /// Rules of two inspectors are told apart by their keys, so one container keeps both.
+        /// </summary>
+        [Test]
+        public void Rules_Of_Two_Inspectors_Should_Both_Stay_In_One_Container() {
+            IValidator validator = new ManualValidator();
+            validator.Ensure("Username", "existing").Satisfies(
+                Rule.IsBrokenIf<string>(UsernameInspector.UsernameIsInUse),
+                Rule.IsBrokenIf<string>(EmailInspector.EmailIsInUse));
+
+            Assert.AreEqual(2, validator.RuleContainers[0].Rules.Length);
+        }
+
+        /// <summary>
         /// Test inspector whose Inspect returns true only for "existing"; returning true marks the
         /// rule as broken.
         /// </summary>

@@ -1,5 +1,5 @@
 namespace NEnsure.Rules {
-	public class EqualToRule<T> : BaseBusinessRule<T> {
+	public class EqualToRule<T> : BaseBusinessRule<T>, IBusinessRule<T> {
 		private readonly T _value;
 
 		public override string RuleKey {

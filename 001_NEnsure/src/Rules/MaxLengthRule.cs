@@ -1,7 +1,7 @@
 using System;
 
 namespace NEnsure.Rules {
-	public class MaxLengthRule : BaseBusinessRule<int>, IBusinessRule<string> {
+	public class MaxLengthRule : BaseBusinessRule<string>, IBusinessRule<string> {
 		private readonly int _maxLength;
 
 		public override string RuleKey {

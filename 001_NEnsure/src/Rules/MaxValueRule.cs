@@ -1,7 +1,7 @@
 using System;
 
 namespace NEnsure.Rules {
-	public class MaxValueRule<T> : BaseBusinessRule<T> where T : IComparable<T> {
+	public class MaxValueRule<T> : BaseBusinessRule<T>, IBusinessRule<T> where T : IComparable<T> {
 		private readonly T _maxValue;
 
 		public override string RuleKey {

@@ -1,7 +1,7 @@
 using System;
 
 namespace NEnsure.Rules {
-	public class MinLengthRule : BaseBusinessRule<int>, IBusinessRule<string> {
+	public class MinLengthRule : BaseBusinessRule<string>, IBusinessRule<string> {
 		private readonly int _minLength;
 
 		public override string RuleKey {

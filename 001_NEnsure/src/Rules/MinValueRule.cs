@@ -1,7 +1,7 @@
 using System;
 
 namespace NEnsure.Rules {
-	public class MinValueRule<T> : BaseBusinessRule<T> where T : IComparable<T> {
+	public class MinValueRule<T> : BaseBusinessRule<T>, IBusinessRule<T> where T : IComparable<T> {
 		private readonly T _minValue;
 
 		public override string RuleKey {

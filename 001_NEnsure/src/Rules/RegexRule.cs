@@ -5,7 +5,7 @@ namespace NEnsure.Rules {
 	/// <summary>
 	/// Broken when the value does not match; without ^ and $ a match anywhere is enough.
 	/// </summary>
-	public class RegexRule : BaseBusinessRule<string> {
+	public class RegexRule : BaseBusinessRule<string>, IBusinessRule<string> {
 		private readonly string _pattern;
 
 		public override string RuleKey {

@@ -1,5 +1,5 @@
 namespace NEnsure.Rules {
-	public class RequiredRule<T> : BaseBusinessRule<T> {
+	public class RequiredRule<T> : BaseBusinessRule<T>, IBusinessRule<T> {
 		public override string RuleKey {
 			get { return "Required Rule"; }
 		}

@@ -1,7 +1,7 @@
 using System;
 
 namespace NEnsure.Rules {
-	public class SameAsRule<T> : BaseBusinessRule<T> where T : IComparable<T> {
+	public class SameAsRule<T> : BaseBusinessRule<T>, IBusinessRule<T> where T : IComparable<T> {
 		protected readonly string _otherPropertyName;
 		protected readonly T _otherPropertyValue;
 
@@ -25,6 +25,24 @@ namespace NEnsure.Rules {
 			}
 			// Uses CompareTo, so any value ordering as equal counts as the same.
 			return !(value.CompareTo(_otherPropertyValue) == 0);
+		}
+	}
+}
+
+namespace NEnsure.Rules {
+	/// <summary>
+	/// Compares two strings, with or without regard to case.
+	/// </summary>
+	public class SameAsRule : SameAsRule<string> {
+		private readonly bool _ignoreCase;
+
+		public SameAsRule(string otherPropertyName, string otherPropertyValue, bool ignoreCase)
+			: base(otherPropertyName, otherPropertyValue) {
+			_ignoreCase = ignoreCase;
+		}
+
+		public override bool IsBrokenBy(string value) {
+			return string.Compare(value, _otherPropertyValue, _ignoreCase) != 0;
 		}
 	}
 }

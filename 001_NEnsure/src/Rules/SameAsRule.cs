@@ -27,9 +27,7 @@ namespace NEnsure.Rules {
 			return !(value.CompareTo(_otherPropertyValue) == 0);
 		}
 	}
-}
 
-namespace NEnsure.Rules {
 	/// <summary>
 	/// Compares two strings, with or without regard to case.
 	/// </summary>

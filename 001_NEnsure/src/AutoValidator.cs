@@ -17,6 +17,7 @@ namespace NEnsure
     private readonly IValidate _objectToValidate;
     private readonly BrokenRuleList _brokenRules;
     private readonly List<RuleContainer> _ruleContainers;
+    private readonly HashSet<PropertyInfo> _annotatedProperties;
 
     public AutoValidator(IValidate objectToValidate)
     {
@@ -29,6 +30,7 @@ namespace NEnsure
       // found.
       _brokenRules = _objectToValidate.BrokenRules;
       _ruleContainers = new List<RuleContainer>();
+      _annotatedProperties = new HashSet<PropertyInfo>();
     }
 
     /// <summary>
@@ -42,7 +44,7 @@ namespace NEnsure
     {
       if (String.IsNullOrEmpty(propertyName))
       {
-        throw new ArgumentNullException("propertyValue");
+        throw new ArgumentNullException("propertyName");
       }
 
       // The name must match a public property exactly, including case.
@@ -104,11 +106,14 @@ namespace NEnsure
         }
         object value = property.GetValue(_objectToValidate, null);
 
-        // Annotation rules are added to the container on each run, after any explicitly registered
-        // rules.
-        foreach (ValidationAttribute attribute in attributes)
+        // Annotation rules are added to the container on the first run only, after any explicitly
+        // registered rules.
+        if (_annotatedProperties.Add(property))
         {
-          container.Rules.Add(attribute.Rule);
+          foreach (ValidationAttribute attribute in attributes)
+          {
+            container.Rules.Add(attribute.Rule);
+          }
         }
         BrokenRuleList brokenRules = container.CheckAll(value);
 

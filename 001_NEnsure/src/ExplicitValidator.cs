@@ -39,7 +39,7 @@ namespace NEnsure
     {
       if (String.IsNullOrEmpty(propertyName))
       {
-        throw new ArgumentNullException("propertyValue");
+        throw new ArgumentNullException("propertyName");
       }
 
       // The name is verified here, so the GetProperty lookup in EnsureAll finds the property.

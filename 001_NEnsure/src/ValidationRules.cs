@@ -212,9 +212,9 @@ namespace NEnsure
     public bool IsBrokenBy(object value)
     {
       // A null value breaks the rule only when the minimum is positive.
-      if (value == null && _minLength > 0)
+      if (value == null)
       {
-        return true;
+        return _minLength > 0;
       }
       else if (value.GetType() == typeof(string))
       {
@@ -445,8 +445,12 @@ namespace NEnsure
 
     public bool IsBrokenBy(object value)
     {
-      // Types must match exactly, with no widening. For example, an int value against a long bound
-      // throws.
+      // A null value is left to RequiredRule. Other types must match exactly, with no widening.
+      // For example, an int value against a long bound throws.
+      if (value == null)
+      {
+        return false;
+      }
       if (value.GetType() != _minValue.GetType())
       {
         throw new ArgumentException("Can't validate value; it's not of type "+_minValue.GetType().Name);
@@ -485,6 +489,10 @@ namespace NEnsure
 
     public bool IsBrokenBy(object value)
     {
+      if (value == null)
+      {
+        return false;
+      }
       if (value.GetType() != _maxValue.GetType())
       {
         throw new ArgumentException("Can't validate value; it's not of type " + _maxValue.GetType().Name);

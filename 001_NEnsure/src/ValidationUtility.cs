@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Reflection;
 
 namespace NEnsure
@@ -27,7 +26,6 @@ namespace NEnsure
           key += propertyValue.GetHashCode();
         }
       }
-      Debug.Assert(key != 0);
       return key;
     }
   }

@@ -74,6 +74,9 @@ namespace NEnsure.Tests
             // A fresh AutoInfo leaves every property at its default, so only the two properties
             // declared as required should report RequiredRule.
             Assert.AreEqual(2, validationObject.BrokenRules.GetBrokenRulesForRule("RequiredRule").Length);
+            // A second run with the same validator reports each broken rule once more, not twice.
+            validator.EnsureAll();
+            Assert.AreEqual(2, validationObject.BrokenRules.GetBrokenRulesForRule("RequiredRule").Length);
         }
 
         [Test]

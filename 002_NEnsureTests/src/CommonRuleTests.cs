@@ -124,6 +124,9 @@ namespace NEnsure.Tests
             // The string has eight characters, below the limit of 10.
             Assert.IsTrue(rule.IsBrokenBy("1234asdf"));
             Assert.IsFalse(rule.IsBrokenBy("at least ten characters long."));
+            // Null breaks only a positive minimum.
+            Assert.IsTrue(rule.IsBrokenBy(null));
+            Assert.IsFalse(new MinLengthRule(0).IsBrokenBy((object)null));
         }
 
         [Test]
@@ -185,6 +188,8 @@ namespace NEnsure.Tests
             Assert.IsFalse(rule.IsBrokenBy(12));
             // Both limits are inclusive: a value equal to the limit does not break the rule.
             Assert.IsFalse(rule.IsBrokenBy(10));
+            // An unset value is left to RequiredRule.
+            Assert.IsFalse(rule.IsBrokenBy(null));
         }
 
         [Test]
@@ -194,6 +199,7 @@ namespace NEnsure.Tests
             Assert.IsTrue(rule.IsBrokenBy(12));
             Assert.IsFalse(rule.IsBrokenBy(10));
             Assert.IsFalse(rule.IsBrokenBy(8));
+            Assert.IsFalse(rule.IsBrokenBy(null));
         }
 
         [Test]

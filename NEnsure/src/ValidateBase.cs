@@ -48,8 +48,8 @@ namespace NEnsure
     /// </summary>
     public bool Contains(string propertyName)
     {
-      var properties = GetType().GetProperty(propertyName);
-      return properties != null;
+      var property = GetType().GetProperty(propertyName);
+      return property != null;
     }
 
     protected abstract void Validate();

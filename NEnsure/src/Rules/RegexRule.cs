@@ -17,7 +17,7 @@ namespace NEnsure.Rules {
 		public RegexRule(string pattern) : this(pattern, "Property '{key}' with value '{value}' does not match pattern: " + pattern) {}
 
 		public RegexRule(string pattern, string defaultErrorFormat) : base(defaultErrorFormat) {
-			if (string.IsNullOrEmpty((pattern))) {
+			if (string.IsNullOrEmpty(pattern)) {
 				throw new ArgumentNullException("pattern");
 			}
 

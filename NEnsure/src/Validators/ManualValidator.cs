@@ -102,9 +102,8 @@ namespace NEnsure.Validators {
 		}
 
 		private IRuleContainer<T> BuildContainer<T>(string propertyName, T propertyValue) {
-			IRuleContainer<T> container = (_brokenRuleBuilder == null) ? new RuleContainer<T>(propertyName, propertyValue)
-			                              	: new RuleContainer<T>(propertyName, propertyValue, _brokenRuleBuilder);
-			return container;
+			return (_brokenRuleBuilder == null) ? new RuleContainer<T>(propertyName, propertyValue)
+				: new RuleContainer<T>(propertyName, propertyValue, _brokenRuleBuilder);
 		}
 	}
 }
